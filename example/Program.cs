@@ -37,14 +37,16 @@ public static class Program
             if (line.Trim().Length == 0)
                 continue;
             Console.WriteLine("> " + line);
-            Run(game, line.Trim().Split(' ', 2));
+            Run(game, line);
             Print(game);
         }
         Engine.Clear();
     }
 
-    static void Run(GameCtrl game, string[] command)
+    /// <summary>Runs one command line, with the frames it takes.</summary>
+    public static void Run(GameCtrl game, string line)
     {
+        string[] command = line.Trim().Split(' ', 2);
         string rest = command.Length > 1 ? command[1] : "";
         float[] numbers = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries)
             .Select(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0).ToArray();
