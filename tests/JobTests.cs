@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -105,6 +106,7 @@ public class JobTests : Scene
     public void J8_TheSlidersSetTheVolumesThatAreSavedAndReadBack()
     {
         Start();
+        Assert.Equal("", File.ReadAllText(Path.Combine(data, "settings.txt")));
         Do("GameCtrl.SettingsScreen");
         var sliders = game.settingsScreen.GetComponent<SettingsScreenCtrl>();
         Assert.Equal((0.5f, 0.5f), (sliders.musicSlider.value, sliders.fxSlider.value));
@@ -151,6 +153,51 @@ public class JobTests : Scene
             starts.Add(Music.time);
         }
         Assert.Equal(new[] { 0f, 2.5f }, starts.OrderBy(t => t));
+    }
+
+    [Fact]
+    public void J12_AndroidAudioGoesThroughMediaPlayersAndASoundPool()
+    {
+        Application.platform = RuntimePlatform.Android;
+        Start();
+        string log = Output();
+        string Made(string java) => Regex.Match(log, Regex.Escape(java) + @" -> (\S+)").Groups[1].Value;
+        string moon = Made("new android.media.MediaPlayer()"), pool = Made("new android.media.SoundPool(16, 3, 0)");
+        string power = Regex.Matches(log, @"new android\.media\.MediaPlayer\(\) -> (\S+)")[1].Groups[1].Value;
+        string exp = Made($"{pool}.load({Made("openFd(Exp.ogg)")}, 1)");
+        foreach (var (player, file) in new[] { (moon, "Moon Garden.mp3"), (power, "Power Up.ogg") })
+        {
+            Assert.Contains($"{player}.setDataSource({Made($"openFd({file})")})", log);
+            Assert.Contains($"{player}.setLooping(True)", log);
+            Assert.Contains($"{player}.setVolume(0.5, 0.5)", log);
+        }
+        Assert.EndsWith($"{moon}.seekTo(0)\nJava: {moon}.start()\n", log);
+        game.enabled = false;
+        Engine.Send("OnApplicationPause", true);
+        Engine.Send("OnApplicationPause", false);
+        game.enabled = true;
+        Assert.EndsWith($"{moon}.pause()\nJava: {power}.isPlaying() -> False\nJava: {moon}.start()\n", Output());
+        Do("GameCtrl.StartGame");
+        Assert.Matches($@"{moon}\.pause\(\)[\s\S]*{power}\.seekTo\(0\)\nJava: {power}\.start\(\)", Output());
+        Do("drag 0 4 0 0");
+        Assert.Contains($"{pool}.play({exp}, 0.5, 0.5, 1, 0, 1)", Output());
+        Do("key Escape", "GameCtrl.SettingsScreen", "music 0.8");
+        log = Output();
+        Assert.Contains($"{moon}.setVolume(0.8, 0.8)", log);
+        Assert.Contains($"{power}.setVolume(0.8, 0.8)", log);
+        Input.touchCount = 1;
+        Do("fx 0.2");
+        Input.touchCount = 0;
+        Assert.DoesNotContain(".play(", Output());
+        Engine.Frame();
+        Assert.Contains($"{pool}.play({exp}, 0.2, 0.2, 1, 0, 1)", Output());
+        Do("GameCtrl.ResumeGame", "background");
+        Assert.Contains($"{power}.pause()", Output());
+        Do("foreground");
+        Assert.EndsWith($"{moon}.start()\n", Output());
+        Engine.Clear();
+        Assert.Equal(new[] { $"{pool}.unload({exp}) -> False", $"{pool}.release()", $"{moon}.release()", $"{power}.release()" },
+            Output().Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Select(l => l.Substring(6)));
     }
 
     [Fact]
