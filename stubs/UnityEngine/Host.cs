@@ -51,7 +51,7 @@ namespace UnityEngine
         internal static void NextFrame() => down = up = false;
     }
 
-    public enum RuntimePlatform { WindowsPlayer, LinuxPlayer, Android }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public static class Application
     {
