@@ -11,6 +11,7 @@ public static class ANAMusic
 {
 	static readonly Dictionary<int, AndroidMediaPlayer> players = new Dictionary<int, AndroidMediaPlayer>();
 	static AndroidJavaObject assets;
+	static ANAMusicBackgroundPause backgroundPause;
 
 	/// <summary>
 	/// Loads audioFile from the app's assets into a new prepared MediaPlayer and returns its audio session id.
@@ -18,8 +19,8 @@ public static class ANAMusic
 	/// </summary>
 	public static int load(string audioFile, bool streamOnly, bool playInBackground, Action<int> callback, bool onlyOnePlaying)
 	{
-		if (players.Count == 0)
-			new GameObject("ANAMusicBackgroundPause").AddComponent<ANAMusicBackgroundPause>();
+		if (backgroundPause == null)
+			backgroundPause = new GameObject("ANAMusicBackgroundPause").AddComponent<ANAMusicBackgroundPause>();
 
 		AndroidJavaObject mediaPlayer = new AndroidJavaObject("android.media.MediaPlayer");
 		AndroidJavaObject descriptor = OpenAsset(audioFile);
