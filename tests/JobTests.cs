@@ -228,7 +228,7 @@ public class JobTests : Scene
     {
         Start();
         Transform cloud = GameObject.Find("Cloud").transform;
-        Frames(99);
+        Do("wait 99");
         Assert.Equal(-8, cloud.position.x, 3);
         while (cloud.position.x < 10)
             Engine.Frame();

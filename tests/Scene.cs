@@ -36,12 +36,6 @@ public abstract class Scene : IDisposable
             Program.Run(game, command);
     }
 
-    protected static void Frames(int count)
-    {
-        for (int i = 0; i < count; i++)
-            Engine.Frame();
-    }
-
     /// <summary>The printed output since the last call.</summary>
     protected string Output()
     {
