@@ -53,10 +53,10 @@ public class Settings : MonoBehaviour
                 switch (dilek[0])
                 {
                     case music:
-                        musicVolume = float.Parse(dilek[1]);
+                        musicVolume = float.Parse(dilek[1], System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     case fx:
-                        fxVolume = float.Parse(dilek[1]);
+                        fxVolume = float.Parse(dilek[1], System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     default:
                         break;
@@ -85,10 +85,10 @@ public class Settings : MonoBehaviour
     public void UlozNastaveni()
     {
         string[] pomZaz = new string[2];
-        // The float uses the current culture's format, which matches the float.Parse used when
-        // loading.
-        pomZaz[0] = $"{music};{musicVolume}";
-        pomZaz[1] = $"{fx};{fxVolume}";
+        // The float uses the invariant format, which matches the float.Parse used when loading,
+        // whatever the device language.
+        pomZaz[0] = System.FormattableString.Invariant($"{music};{musicVolume}");
+        pomZaz[1] = System.FormattableString.Invariant($"{fx};{fxVolume}");
        
         System.IO.File.WriteAllLines(cesta, pomZaz);
     }
