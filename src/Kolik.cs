@@ -15,7 +15,7 @@ public class Kolik : MonoBehaviour
 
 	AudioCtrl myAudio;
 	
-	int ballDestriyTrig;
+	int ballDestroyTrig;
 	[Header("For develop")]
 	public bool sledovanyKolik;
 	AudioSource audioSource;
@@ -34,7 +34,7 @@ public class Kolik : MonoBehaviour
 		myAudio = GameObject.Find("Global").GetComponent<AudioCtrl>();
 
 		anim = GetComponentInChildren<Animator>();
-		ballDestriyTrig = Animator.StringToHash("BallDestroy");
+		ballDestroyTrig = Animator.StringToHash("BallDestroy");
 
 		gameCtrl = GameObject.Find("Global").GetComponent<GameCtrl>();
         NajdiSvojiDiru();
@@ -109,23 +109,23 @@ public class Kolik : MonoBehaviour
 						//vypocitej smer a zkus narazit na preskoceny kolik
 						Vector2 direction = aktualniDira.transform.position - novaDira.transform.position;
 						RaycastHit2D[] hits = Physics2D.RaycastAll(novaDira.transform.position, direction, distance);
-						GameObject sekresenyKolik = null;
+						GameObject preskocenyKolik = null;
 						foreach (RaycastHit2D hit in hits)
 						{
 							if (hit.transform.CompareTag("Kolik") && hit.transform.GetInstanceID() != transform.GetInstanceID())
 							{
 								tahPodarilVykonat = true;
-								sekresenyKolik = hit.transform.gameObject;
+								preskocenyKolik = hit.transform.gameObject;
 							}
 						}
 
 						//vyhodnoť výsledek
-						if (sekresenyKolik != null)
+						if (preskocenyKolik != null)
 						{
 							UvolniDiru();
 							aktualniDira = novaDira;
 							aktualniDira.GetComponent<Dira>().kolikNaDire = gameObject;
-							gameCtrl.KolikSebran(sekresenyKolik);
+							gameCtrl.KolikSebran(preskocenyKolik);
 						}
 					}
 				}
@@ -193,7 +193,7 @@ public class Kolik : MonoBehaviour
 		
 		//zakaz detekce kolize
 		coll.enabled = false;
-        anim.SetTrigger(ballDestriyTrig);
+        anim.SetTrigger(ballDestroyTrig);
     }
 
 	public void ZnicSe()
