@@ -52,7 +52,7 @@ public class ScoreScreenCtrl : MonoBehaviour
 
             zaznamGo.GetComponent<ScoreZaznamCtrl>().Nastav(scoreMng.zaznamy[i]);
 
-            if (scoreMng.zadaniNovehoZaznamu && (object)scoreMng.zaznamy[i] == (object)novyZaznamData)
+            if (scoreMng.zadaniNovehoZaznamu && scoreMng.zaznamy[i] == novyZaznamData)
             {
                 novyZaznamPamet = zaznamGo;
                 zaznamGo.GetComponent<ScoreZaznamCtrl>().AktivujZadavani();
