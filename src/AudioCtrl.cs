@@ -95,7 +95,7 @@ public class AudioCtrl : MonoBehaviour {
         if (GameCtrl.android)           //android
         {
             // Pausing all players first keeps the power-up track from playing over this one.
-            ANAMusic.pauseAll();        //pozastavit vsechnu ainou taneu
+            ANAMusic.pauseAll();        //pozastavit vsechnu jinou hudbu
             ANAMusic.seekTo(androidMoonGarden, startTimeFinalni);      //seek na pozadovany cas (pokud neni 0)
             
             ANAMusic.play(androidMoonGarden, null);            //spusteni audio clipu
@@ -118,7 +118,7 @@ public class AudioCtrl : MonoBehaviour {
     {
         if (GameCtrl.android)           //android
         {
-            ANAMusic.pauseAll();        //pozastavit vsechnu ainou taneu
+            ANAMusic.pauseAll();        //pozastavit vsechnu jinou hudbu
             ANAMusic.seekTo(androidPowerUp, 0);
             ANAMusic.play(androidPowerUp, null);            //spusteni audio clipu
         }
