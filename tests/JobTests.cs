@@ -5,11 +5,11 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, the game started as the example starts it.</summary>
+/// <summary>One test for each job the game offers, each game started as the example starts it.</summary>
 public class JobTests : Scene
 {
     [Fact]
-    public void J1_StartsOnTheMainMenuWithTheMenuTrackFromZero()
+    public void StartsOnTheMainMenuWithTheMenuTrackFromZero()
     {
         Start();
         Assert.Equal(new[] { "MainMenu" }, Shown());
@@ -18,7 +18,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J2_NewGameFillsEveryHoleButTheCentre()
+    public void NewGameFillsEveryHoleButTheCentre()
     {
         Start();
         Do("GameCtrl.StartGame");
@@ -29,7 +29,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J3_AJumpTakesTheJumpedPegAndScores()
+    public void AJumpTakesTheJumpedPegAndScores()
     {
         Start();
         Do("GameCtrl.StartGame");
@@ -44,7 +44,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J4_TheClockStartsAtTheFirstPressAndShowsMinutesSecondsMilliseconds()
+    public void TheClockStartsAtTheFirstPressAndShowsMinutesSecondsMilliseconds()
     {
         Start();
         Do("GameCtrl.StartGame", "wait 10");
@@ -59,7 +59,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J5_TheGameEndsWhenNoPegCanJump()
+    public void TheGameEndsWhenNoPegCanJump()
     {
         Start(-4, -2, 0, 2);
         Do("GameCtrl.StartGame", "drag -4 0 0 0");
@@ -71,7 +71,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J6_EscapeOrTheBackgroundPausesTheGameAndItsClock()
+    public void EscapeOrTheBackgroundPausesTheGameAndItsClock()
     {
         Start();
         Do("GameCtrl.StartGame", "drag 0 4 0 0", "key Escape");
@@ -89,7 +89,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J7_AFinishedGameIsSavedToTheHighScoreTable()
+    public void AFinishedGameIsSavedToTheHighScoreTable()
     {
         Start(-4, -2, 0);
         Assert.Equal("", File.ReadAllText(Path.Combine(data, "score.txt")));
@@ -103,7 +103,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J8_TheSlidersSetTheVolumesThatAreSavedAndReadBack()
+    public void TheSlidersSetTheVolumesThatAreSavedAndReadBack()
     {
         Start();
         Assert.Equal("", File.ReadAllText(Path.Combine(data, "settings.txt")));
@@ -120,7 +120,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J9_BackReturnsToTheScreenThatOpenedSettingsOrCredits()
+    public void BackReturnsToTheScreenThatOpenedSettingsOrCredits()
     {
         Start();
         Do("GameCtrl.CreditsScreen");
@@ -132,7 +132,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J10_TheAdScreenTheStoreLinkAndExit()
+    public void TheAdScreenTheStoreLinkAndExit()
     {
         Start();
         Do("GameCtrl.ReklamaScreen", "GameCtrl.DoObchodu");
@@ -143,7 +143,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J11_TheMenuTrackStartsAtZeroOrStartTimeAfterTheFirstTime()
+    public void TheMenuTrackStartsAtZeroOrStartTimeAfterTheFirstTime()
     {
         Start();
         var starts = new HashSet<float>();
@@ -156,7 +156,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J12_AndroidAudioGoesThroughMediaPlayersAndASoundPool()
+    public void AndroidAudioGoesThroughMediaPlayersAndASoundPool()
     {
         Application.platform = RuntimePlatform.Android;
         Start();
@@ -201,7 +201,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J13_TheCameraFitsThePlayAreaWhenTheAspectChanges()
+    public void TheCameraFitsThePlayAreaWhenTheAspectChanges()
     {
         Start();
         Assert.Equal((8 / 0.5625f, -8 + 8 / 0.5625f), (Camera.main.orthographicSize, Camera.main.transform.position.y));
@@ -212,7 +212,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J14_TheBackgroundAlphaPulsesBetweenItsBounds()
+    public void TheBackgroundAlphaPulsesBetweenItsBounds()
     {
         Start();
         var alphas = new List<float>();
@@ -224,7 +224,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J15_CloudsMoveRightAndWrapBack()
+    public void CloudsMoveRightAndWrapBack()
     {
         Start();
         Transform cloud = GameObject.Find("Cloud").transform;
@@ -237,7 +237,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J16_TheProbesLogAndDraw()
+    public void TheProbesLogAndDraw()
     {
         GameObject Probe(string tag, float x)
         {
